@@ -678,7 +678,7 @@ public class GameMain : MonoBehaviour
             int row = SelList[i].GetComponent<BlockMode>().SpriteRow;
             Destroy(SelList[i]);
             myGameObject[row, Cloum] = null;
-            for (int j = row; j < 7; j++) {
+            for (int j = row; j < Row - 1; j++) {
                 myGameObject[j, Cloum] = myGameObject[j + 1, Cloum];
                 if (myGameObject[j, Cloum] != null) {
                     myGameObject[j, Cloum].GetComponent<BlockMode>().SpriteRow--;

@@ -10,7 +10,7 @@ public class IapGameManager : MonoBehaviour, IStoreListener
 
     public GameObject loadPanel;
 
-    private MyIapManager mim;
+    private IapGameManager mim;
 
 
     private static IStoreController m_StoreController;

@@ -245,8 +245,7 @@ public class StapFiveMain : MonoBehaviour
             go.GetComponent<BlockMode>().SpriteRow = item.SpriteRow;
             go.GetComponent<BlockMode>().SpriteCloum = item.SpriteCloum;
         }
-        // Runs the normal end-of-move check on the restored board, which also uses one move from
-        // the restored count.
+        // Runs the end-of-move check on the restored board, which spends no move.
         IsEnd();
     }
     
@@ -884,8 +883,8 @@ public class StapFiveMain : MonoBehaviour
     int currindex = 0;
     /// <summary>
     /// dotCount and currindex are set by TouchUpFun before this call. A selection under 2 blocks is
-    /// discarded without using a move. A valid clear scores, collapses the grid and then calls
-    /// IsEnd, which uses a move.
+    /// discarded without using a move. A valid clear scores, collapses the grid, uses a move and
+    /// then calls IsEnd.
     /// </summary>
     public void CheckClear()
     {
@@ -923,6 +922,7 @@ public class StapFiveMain : MonoBehaviour
                 audioManage.PlayClear();
                 ClearBlockAndLine();
                 StartCoroutine(end(0.4f));
+                stap--;
                 IsEnd();
             }
         }
@@ -1238,14 +1238,13 @@ public class StapFiveMain : MonoBehaviour
     }
 
     /// <summary>
-    /// Uses up one move before anything else, so every call counts as a move, including the call
-    /// made after restoring a saved game. Returns true only when moves remain and at least one pair
-    /// of same-type neighbours exists. False means the level is over, either because moves ran out
+    /// Spends no move: CheckClear spends one for each clear, so restoring a saved game spends
+    /// none. Returns true only when moves remain and at least one pair of same-type neighbours
+    /// exists. False means the level is over, either because moves ran out
     /// or because no pair is left.
     /// </summary>
     bool checkedClear()
     {
-        stap--;
         if (stap == 0)
         {
             mvm.IsPause = true;
@@ -1716,16 +1715,4 @@ public class StapFiveMain : MonoBehaviour
         }
     }
     #endregion
-}
-
-
-/// <summary>
-/// Orders blocks by their current grid row, ascending, for ClearBlockAndLine.
-/// </summary>
-public class ComparableStarInfoY : IComparer<GameObject>
-{
-    public int Compare(GameObject x, GameObject y)
-    {
-        return x.GetComponent<BlockMode>().SpriteRow.CompareTo(y.GetComponent<BlockMode>().SpriteRow);
-    }
 }
