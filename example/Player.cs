@@ -76,8 +76,9 @@ public static class Player
     /// <summary>Calls a public method without arguments on an active component, as a button does.</summary>
     public static bool Click(string type, string method)
     {
-        Component target = Frames.SceneObjects.Where(go => go.activeInHierarchy)
-            .Select(go => go.GetComponent(FindType(type))).FirstOrDefault(c => c != null);
+        Type scriptType = typeof(GameMain).Assembly.GetType(type);
+        Component target = scriptType == null ? null : Frames.SceneObjects.Where(go => go.activeInHierarchy)
+            .Select(go => go.GetComponent(scriptType)).FirstOrDefault(c => c != null);
         var m = target?.GetType().GetMethod(method, Type.EmptyTypes);
         if (m == null)
         {
@@ -86,11 +87,6 @@ public static class Player
         m.Invoke(target, null);
         Frames.Step();
         return true;
-    }
-
-    static Type FindType(string name)
-    {
-        return typeof(GameMain).Assembly.GetType(name) ?? typeof(Component);
     }
 
     /// <summary>Holds a key down for one frame.</summary>

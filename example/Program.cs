@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 
@@ -29,6 +30,11 @@ public static class Program
                 {
                     Console.WriteLine("bad command: " + line.Trim());
                 }
+                catch (TargetInvocationException e)
+                {
+                    // As in the editor's console: a script's exception is shown and the game goes on.
+                    Console.WriteLine(e.InnerException);
+                }
             }
         }
     }
@@ -38,7 +44,12 @@ public static class Program
         switch (words[0])
         {
             case "scene":
-                Player.Load(int.Parse(words[1]));
+                int scene = int.Parse(words[1]);
+                if (scene < Scenes.Home || scene > Scenes.Tutorial)
+                {
+                    throw new ArgumentException("no such scene");
+                }
+                Player.Load(scene);
                 break;
             case "seed":
                 UnityEngine.Random.InitState(int.Parse(words[1]));

@@ -14,17 +14,11 @@ namespace Vectrosity
 
     public enum EndCap
     {
-        Front,
-        Back,
-        Both,
-        Mirror,
-        None
+        Mirror
     }
 
     public enum Joins
     {
-        Fill,
-        Weld,
         None
     }
 

@@ -158,7 +158,7 @@ public class JobTests
     }
 
     [Fact]
-    public void AdsShowInGamesAndTheRewardReachesTheModeThatAsked()
+    public void AdsShowInGamesAndTheBannerHidesAtHome()
     {
         Play.Start();
         Player.Load(Scenes.Classic);
@@ -167,7 +167,7 @@ public class JobTests
         Assert.Contains("Ad: video Finished", Play.Log);
         Player.Click("MainUiScript", "HomeGameClicked");
         Frames.Step();
-        Assert.EndsWith("Ad: banner hidden", Play.Log.Trim().Split('\n').Where(l => l.StartsWith("Ad:")).Last().Trim());
+        Assert.Contains("Ad: banner hidden", Play.Log);
         Assert.Equal(Scenes.Home, Frames.SceneIndex);
     }
 

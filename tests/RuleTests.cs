@@ -32,7 +32,7 @@ public class RuleTests
     public void DragTakesOnlyTouchingTilesOfOneColourAndStepsBack()
     {
         Classic(0, 1000, "1001", "0110");
-        Player.Drag(new[] { 0, 1 }, new[] { 1, 2 });
+        Player.Drag(new[] { 0, 1 }, new[] { 1, 0 });
         Player.Drag(new[] { 0, 0 }, new[] { 0, 1 });
         Player.Drag(new[] { 0, 1 }, new[] { 0, 2 }, new[] { 0, 1 });
         Frames.Run(1);
