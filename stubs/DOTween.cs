@@ -80,18 +80,10 @@ namespace DG.Tweening
             return false;
         }
 
+        /// <summary>Stops the tween where it is (the scripts never ask to complete it first).</summary>
         public void Kill(bool complete = false)
         {
-            if (killed)
-            {
-                return;
-            }
             killed = true;
-            if (complete)
-            {
-                Goto(float.MaxValue / 2);
-                onComplete?.Invoke();
-            }
         }
 
         /// <summary>Back to the start values, playing again.</summary>
