@@ -13,9 +13,9 @@ public class IapGameManager : MonoBehaviour, IStoreListener
     private IapGameManager mim;
 
 
-    private static IStoreController m_StoreController;
+    private IStoreController m_StoreController;
 
-    private static IExtensionProvider m_StoreExtensionProvider;
+    private IExtensionProvider m_StoreExtensionProvider;
 
     public GameObject Al;
 

@@ -160,9 +160,13 @@ public class RuleTests
     }
 
     [Fact]
-    public void UnpaidPurchaseHidesTheLoadingPanelAndKeepsTheAds()
+    public void UnpaidPurchaseAfterAGameHidesTheLoadingPanelAndKeepsTheAds()
     {
         Play.Start();
+        Player.Load(Scenes.Classic);
+        Player.Click("MainUiScript", "HomeGameClicked");
+        Frames.Run(1);
+        Assert.Equal(Scenes.Home, Frames.SceneIndex);
         Player.Click("IapGameManager", "BuyAd");
         Assert.Contains("not paid", Play.Log);
         Assert.False(Play.Shown("LoadingPanel"));
