@@ -1006,10 +1006,12 @@ public class GameMain : MonoBehaviour
         target = target + GetRoundScore();
         // Must be saved before the new board, because ContinueLevelGame reads it.
         mvm.BeginLevelScore = score;
+        mvm.CanContinue = true;
         UpdateUi();
         CreateNewBlocks();
         SaveBox();
         StateStorage.SaveBeginCurrlevelScore();
+        StateStorage.SaveCanContinue();
     }
     void UpdateUi() {
         changeSorce = false;
@@ -1138,6 +1140,7 @@ public class GameMain : MonoBehaviour
                 }
             }
         }
+        SelList = null;
         return false;
     }
 

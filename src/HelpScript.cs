@@ -1058,6 +1058,7 @@ public class HelpScript : MonoBehaviour
                 }
             }
         }
+        SelList = null;
         return false;
     }
 

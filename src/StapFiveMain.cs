@@ -1278,6 +1278,7 @@ public class StapFiveMain : MonoBehaviour
                     }
                 }
             }
+            SelList = null;
             return false;
         }
     }

@@ -115,9 +115,9 @@ public class StapUiScript : MonoBehaviour {
 
     public void ContioneButtonOnClicked()
     {
-        MainViewModel.CreateInstance().IsPause = false;
-        // The pause flag clears at once; the panel stays visible until the slide-out to y -1313
-        // finishes.
+        MainViewModel.CreateInstance().IsPause = HelpPanel.activeInHierarchy;
+        // The pause flag clears at once, unless the first-run help panel is still shown; the
+        // panel stays visible until the slide-out to y -1313 finishes.
         PauseAlert.GetComponent<RectTransform>().DOAnchorPosY(-1313, 0.3f).OnComplete(PauseEndOnComplete);
         
     }

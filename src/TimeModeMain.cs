@@ -256,10 +256,11 @@ public class TimeModeMain : MonoBehaviour
         yield return new WaitForSeconds(1.0f);
         BLabel.SetActive(false);
         Blable1.SetActive(false);
-        // In time mode target is only compared here. When score reaches target, the coroutine ends
-        // without showing the game-over screen.
+        // In time mode target is only compared here. When score reaches target, a new board is
+        // dealt and the clock runs on.
         if (score >= target)
         {
+            CreateNewBlocks();
         }
         else
         {

@@ -81,6 +81,16 @@ public class RuleTests
         Assert.False(Play.Shown("ContinuePanel"));
         Assert.True(Play.Shown("GameOverPanel"));
 
+        Play.State.SaveBlocks = Play.Board("00");
+        Player.Load(Scenes.Classic);
+        Player.Drag(new[] { 0, 0 }, new[] { 0, 1 });
+        Frames.Run(3);
+        Assert.Equal("2", Play.Text("Level"));
+        Play.State.SaveBlocks = Play.Board("01010101", "10101010");
+        Player.Load(Scenes.Classic);
+        Frames.Run(3);
+        Assert.True(Play.Shown("ContinuePanel"));
+
         Classic(300, 1000, "01010101", "10101010");
         Play.State.CanContinue = true;
         Advertisement.ViewerResult = ShowResult.Skipped;
