@@ -81,7 +81,7 @@ public static class Program
                 Console.WriteLine(Player.Friend(int.Parse(words[1]), words[2], long.Parse(words[3]), words[4]));
                 break;
             case "leaderboard":
-                GameCenterClass.CreateInstance().Showeaderboard();
+                GameCenterClass.CreateInstance().ShowLeaderboard();
                 break;
             default:
                 Console.WriteLine("unknown command: " + string.Join(" ", words));

@@ -26,14 +26,14 @@ public class GameCenterClass
                 {
                     _instance = new GameCenterClass ();
                     // The first call also starts sign-in.
-                    _instance.AuthSocil ();
+                    _instance.AuthSocial ();
                 }
             }
         }
         return _instance;
     }
 
-    public void AuthSocil()
+    public void AuthSocial()
     {
         // Create client configuration
         PlayGamesClientConfiguration config = new
@@ -66,7 +66,7 @@ public class GameCenterClass
     /// <summary>
     /// Scores are sent only when signed in; otherwise they are dropped, not queued.
     /// </summary>
-    public void SubmitScuss(int score)
+    public void SubmitScore(int score)
     {
         if (Social.localUser.authenticated)
         {
@@ -98,7 +98,7 @@ public class GameCenterClass
     /// <summary>
     /// Does nothing when not signed in.
     /// </summary>
-    public void Showeaderboard()
+    public void ShowLeaderboard()
     {
         if (Social.localUser.authenticated)
         {

@@ -991,7 +991,7 @@ public class GameMain : MonoBehaviour
         if (MainViewModel.CreateInstance().BestScore < score) {
             MainViewModel.CreateInstance().BestScore = score;
             StateStorage.SaveBest();
-            GameCenterClass.CreateInstance().SubmitScuss(score); //Game Center Addtion
+            GameCenterClass.CreateInstance().SubmitScore(score); //Game Center Addtion
             if (FacebookForIdea.IsLogin()) {
                 FacebookForIdea.PostScore(score, null);
             }

@@ -18,17 +18,17 @@ public class HelpFingerEventSctipt : MonoBehaviour {
         // Downs that hit no object never reach the tutorial helper.
         if (!e.Selection)
             return;
-        HelpScript.Instnce().TouchDownFun(e);
+        HelpScript.Instance().TouchDownFun(e);
     }
 
     private void OnDrag(DragGesture gesture)
     {
         // Drags and releases are forwarded even without a selection.
-        HelpScript.Instnce().TouchDragFun(gesture);     
+        HelpScript.Instance().TouchDragFun(gesture);     
     }
 
     private void OnFingerUp(FingerUpEvent e)
     {
-        HelpScript.Instnce().TouchUpFun(e);     
+        HelpScript.Instance().TouchUpFun(e);     
     }
 }

@@ -43,7 +43,7 @@ public class HelpScript : MonoBehaviour
     /// <summary>
     /// Finds the scene instance on first use and caches it afterwards.
     /// </summary>
-    public static HelpScript Instnce()
+    public static HelpScript Instance()
     {
         if (instance == null)
         {

@@ -88,7 +88,7 @@ public class JobTests
         Frames.Run(60);
         Assert.True(Play.Shown("GameOverPanel"));
         Assert.Equal("20", Play.Text("GameOverBest"));
-        GameCenterClass.CreateInstance().Showeaderboard();
+        GameCenterClass.CreateInstance().ShowLeaderboard();
         Assert.Contains("Leaderboard LEADERBOARD_ID_TIME_MODE: 20", Play.Log);
         Play.Again();
         Assert.Equal(20, Play.State.TimeModeBestScore);
@@ -130,7 +130,7 @@ public class JobTests
 
         Assert.True(Play.Shown("GameOverPanel"));
         Assert.Equal("20", Play.Text("GameOverBest"));
-        GameCenterClass.CreateInstance().Showeaderboard();
+        GameCenterClass.CreateInstance().ShowLeaderboard();
         Assert.Contains("Leaderboard LEADERBOARD_ID_STEP_MODE: 20", Play.Log);
         Player.Click("StapUiScript", "ShareFriend");
         Assert.Contains("Share: my score in", Play.Log);
@@ -200,7 +200,7 @@ public class JobTests
         Play.State.CurrTager = 1000;
         Player.Load(Scenes.Classic);
         Frames.Run(3);
-        GameCenterClass.CreateInstance().Showeaderboard();
+        GameCenterClass.CreateInstance().ShowLeaderboard();
 
         Assert.Contains("Play Games: signed in", Play.Log);
         Assert.Contains("Leaderboard LEADERBOARD_ID_SCORE: 500", Play.Log);
