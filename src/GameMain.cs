@@ -190,7 +190,7 @@ public class GameMain : MonoBehaviour
     /// </summary>
     private void Update() {
         if (changeSorce) {
-            int current = int.Parse(Sorcetext.GetComponent<Text>().text.ToString());
+            int current = int.Parse(Sorcetext.GetComponent<Text>().text);
             if (current + 10 >= score) {
                 current = score;
                 Sorcetext.GetComponent<Text>().text = score.ToString();
@@ -301,8 +301,7 @@ public class GameMain : MonoBehaviour
     public void createTouchAm(Vector3 pos) {
     }
     private void changeLineWidth(float u = 1f) {
-        float currWidth;
-        currWidth = 0.15f;
+        float currWidth = 0.15f;
 
         lineWidth = Mathf.RoundToInt(currWidth * u * oneunit);
         Mylines.lineWidth = lineWidth;
@@ -534,7 +533,6 @@ public class GameMain : MonoBehaviour
         bool isTop = true;
 
         Vector2[] movepoints = new Vector2[Amcount];
-        Vector3 playerTransform = startP;
 
         // Random.Range(0, 10) returns 0 to 9, so each flag flips to false with 4 in 10 odds.
         if (UnityEngine.Random.Range(0, 10) > 5) {
@@ -544,36 +542,34 @@ public class GameMain : MonoBehaviour
             isTop = false;
         }
 
-        Vector3 temstart = playerTransform;
-        Vector3 temend = endAmPostion;
-        Vector3 wold1 = Camera.main.WorldToScreenPoint(temstart);
-        Vector3 wold2 = Camera.main.WorldToScreenPoint(temend);
+        Vector3 screenStart = Camera.main.WorldToScreenPoint(startP);
+        Vector3 screenEnd = Camera.main.WorldToScreenPoint(endAmPostion);
 
 
         // These offsets use integer division. Middle points step out from the start by a multiple
         // of these units, growing with the index and scaled randomly by 1 to 2. The first point is
         // always the tile and the last is always endAmPostion, both in screen space.
-        float huitakt = Screen.width / 18;
-        float huitakty = Screen.height / 32;
+        float stepX = Screen.width / 18;
+        float stepY = Screen.height / 32;
         for (int i = 0; i < Amcount; i++) {
-            float temp = 0;
-            float tempA = 0;
+            float offsetX = 0;
+            float offsetY = 0;
             if (i == 0) {
-                movepoints[0] = wold1;
+                movepoints[0] = screenStart;
             } else if (i == Amcount - 1) {
-                movepoints[Amcount - 1] = wold2;
+                movepoints[Amcount - 1] = screenEnd;
             } else {
                 if (isRight) {
-                    temp = -huitakt * i * UnityEngine.Random.Range(1f, 2f);
+                    offsetX = -stepX * i * UnityEngine.Random.Range(1f, 2f);
                 } else {
-                    temp = huitakt * i * UnityEngine.Random.Range(1f, 2f);
+                    offsetX = stepX * i * UnityEngine.Random.Range(1f, 2f);
                 }
                 if (isTop) {
-                    tempA = huitakty * i * UnityEngine.Random.Range(1f, 2f);
+                    offsetY = stepY * i * UnityEngine.Random.Range(1f, 2f);
                 } else {
-                    tempA = -huitakty * i * UnityEngine.Random.Range(1f, 2f);
+                    offsetY = -stepY * i * UnityEngine.Random.Range(1f, 2f);
                 }
-                movepoints[i] = new Vector2(wold1.x + temp, wold1.y + tempA);
+                movepoints[i] = new Vector2(screenStart.x + offsetX, screenStart.y + offsetY);
             }
         }
         Color AmColor = Color.black;
@@ -610,7 +606,6 @@ public class GameMain : MonoBehaviour
         bool isTop = true;
 
         Vector2[] movepoints = new Vector2[Amcount];
-        Vector3 playerTransform = startP;
 
         // The trail bends away from the tile selected just before the last one. Only when every
         // earlier tile shares the last tile's x does the column side (> 3) decide.
@@ -618,52 +613,50 @@ public class GameMain : MonoBehaviour
             isRight = false;
         }
         for (int i = SelList.Count - 2; i >= 0; i--) {
-            if (SelList[i].transform.position.x > playerTransform.x) {
+            if (SelList[i].transform.position.x > startP.x) {
                 isRight = true;
                 break;
-            } else if (SelList[i].transform.position.x < playerTransform.x) {
+            } else if (SelList[i].transform.position.x < startP.x) {
                 isRight = false;
                 break;
             }
         }
         for (int i = SelList.Count - 2; i >= 0; i--) {
-            if (SelList[i].transform.position.y > playerTransform.y) {
+            if (SelList[i].transform.position.y > startP.y) {
                 isTop = false;
                 break;
-            } else if (SelList[i].transform.position.y < playerTransform.y) {
+            } else if (SelList[i].transform.position.y < startP.y) {
                 isTop = true;
                 break;
             }
         }
 
 
-        Vector3 temstart = playerTransform;
-        Vector3 temend = endAmPostion;
-        Vector3 wold1 = Camera.main.WorldToScreenPoint(temstart);
-        Vector3 wold2 = Camera.main.WorldToScreenPoint(temend);
+        Vector3 screenStart = Camera.main.WorldToScreenPoint(startP);
+        Vector3 screenEnd = Camera.main.WorldToScreenPoint(endAmPostion);
 
 
-        float huitakt = Screen.width / 18;
-        float huitakty = Screen.height / 32;
+        float stepX = Screen.width / 18;
+        float stepY = Screen.height / 32;
         for (int i = 0; i < Amcount; i++) {
-            float temp = 0;
-            float tempA = 0;
+            float offsetX = 0;
+            float offsetY = 0;
             if (i == 0) {
-                movepoints[0] = wold1;
+                movepoints[0] = screenStart;
             } else if (i == Amcount - 1) {
-                movepoints[Amcount - 1] = wold2;
+                movepoints[Amcount - 1] = screenEnd;
             } else {
                 if (isRight) {
-                    temp = -huitakt * i * UnityEngine.Random.Range(1f, 2f);
+                    offsetX = -stepX * i * UnityEngine.Random.Range(1f, 2f);
                 } else {
-                    temp = huitakt * i * UnityEngine.Random.Range(1f, 2f);
+                    offsetX = stepX * i * UnityEngine.Random.Range(1f, 2f);
                 }
                 if (isTop) {
-                    tempA = huitakty * i * UnityEngine.Random.Range(1f, 2f);
+                    offsetY = stepY * i * UnityEngine.Random.Range(1f, 2f);
                 } else {
-                    tempA = -huitakty * i * UnityEngine.Random.Range(1f, 2f);
+                    offsetY = -stepY * i * UnityEngine.Random.Range(1f, 2f);
                 }
-                movepoints[i] = new Vector2(wold1.x + temp, wold1.y + tempA);
+                movepoints[i] = new Vector2(screenStart.x + offsetX, screenStart.y + offsetY);
             }
         }
 
@@ -716,9 +709,9 @@ public class GameMain : MonoBehaviour
             }
         }
     }
-    bool ColumIsNull(int s) {
+    bool ColumIsNull(int colum) {
         for (int i = 0; i < Row; i++) {
-            if (myGameObject[i, s] != null) {
+            if (myGameObject[i, colum] != null) {
                 return false;
             }
         }
@@ -729,18 +722,18 @@ public class GameMain : MonoBehaviour
     /// 方块落下位移时的移动设定
     /// </summary>
     /// <param name="gm">移动的gameobject</param>
-    /// <param name="i">row</param>
-    /// <param name="x">Cloum</param>
-    void SetCubePostion(GameObject gm, int i, int x) {
+    /// <param name="row">row</param>
+    /// <param name="colum">Cloum</param>
+    void SetCubePostion(GameObject gm, int row, int colum) {
         // Grid cell to world position with a 0.6 pitch. For example, row 2, column 3 gives (-2.1 +
         // 1.8, -3.4 + 1.2) = (-0.3, -2.2). The X tween is delayed 0.2s so a tile falls first and
         // then slides sideways.
-        var newPosition = new Vector2(StartPoint.x + x * (DotSize + DotSpace), StartPoint.y + i * (DotSize + DotSpace));
+        var newPosition = new Vector2(StartPoint.x + colum * (DotSize + DotSpace), StartPoint.y + row * (DotSize + DotSpace));
         if (gm.transform.position.y != newPosition.y) {
-            gm.transform.DOMoveY(StartPoint.y + i * (DotSize + DotSpace), 0.2f).SetEase(Ease.OutBounce);
+            gm.transform.DOMoveY(StartPoint.y + row * (DotSize + DotSpace), 0.2f).SetEase(Ease.OutBounce);
         }
         if (gm.transform.position.x != newPosition.x) {
-            gm.transform.DOMoveX(StartPoint.x + x * (DotSize + DotSpace), 0.1f).SetEase(Ease.OutBounce).SetDelay(0.2f);
+            gm.transform.DOMoveX(StartPoint.x + colum * (DotSize + DotSpace), 0.1f).SetEase(Ease.OutBounce).SetDelay(0.2f);
         }
     }
 
@@ -796,7 +789,7 @@ public class GameMain : MonoBehaviour
         for (int i = 0; i < Row; i++) {
             for (int j = 0; j < Colum; j++) {
                 int rand = UnityEngine.Random.Range(0, 4);
-                GameObject go = Instantiate(BlocksGameObject[rand], new Vector3(StartPoint.x + j * (DotSize + DotSpace), StartPoint.y + i * (DotSize + DotSpace), 0), Quaternion.identity) as GameObject;
+                GameObject go = Instantiate(BlocksGameObject[rand], new Vector3(StartPoint.x + j * (DotSize + DotSpace), StartPoint.y + i * (DotSize + DotSpace), 0), Quaternion.identity);
                 go.GetComponent<BlockMode>().SpriteCloum = j;
                 go.GetComponent<BlockMode>().SpriteRow = i;
                 go.transform.GetChild(0).GetComponent<SpriteRenderer>().DOFade(0, 0.5f).From().SetDelay(i * 0.08f + j * 0.01f);
@@ -813,7 +806,7 @@ public class GameMain : MonoBehaviour
         myGameObject = new GameObject[Row, Colum];
         List<SaveBlockMode> saveBlockList = MainViewModel.CreateInstance().SaveBlocks;
         foreach (var item in saveBlockList) {
-            GameObject go = Instantiate(BlocksGameObject[item.BlockType], new Vector3(StartPoint.x + item.SpriteCloum * (DotSize + DotSpace), StartPoint.y + item.SpriteRow * (DotSize + DotSpace), 0), Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(BlocksGameObject[item.BlockType], new Vector3(StartPoint.x + item.SpriteCloum * (DotSize + DotSpace), StartPoint.y + item.SpriteRow * (DotSize + DotSpace), 0), Quaternion.identity);
             myGameObject[item.SpriteRow, item.SpriteCloum] = go;
             go.GetComponent<BlockMode>().SpriteRow = item.SpriteRow;
             go.GetComponent<BlockMode>().SpriteCloum = item.SpriteCloum;
@@ -1218,41 +1211,41 @@ public class GameMain : MonoBehaviour
                 if (gm == null) {
                     return;
                 }
-                int SelRowUp = SelRow + 1;
-                int SelColumUp = selColum;
+                int nextRow = SelRow + 1;
+                int nextColum = selColum;
                 SelList.Add(gm);
                 // Up arrives from the row below, so Down is never re-tested here; that tile is
                 // already in SelList.
-                if (SelRowUp == 0 && SelColumUp == 0) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
-                } else if (SelRowUp == 0 && SelColumUp == Colum - 1) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
-                } else if (SelRowUp == Row - 1 && SelColumUp == 0) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
-                } else if (SelRowUp == Row - 1 && SelColumUp == Colum - 1) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
-                } else if (SelColumUp == 0) {
-                    if (SelRowUp < Row - 1)
-                        GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
-                } else if (SelColumUp == Colum - 1) {
-                    if (SelRowUp < Row - 1)
-                        GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
-                } else if (SelRowUp == 0) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
-                } else if (SelRowUp == Row - 1) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
+                if (nextRow == 0 && nextColum == 0) {
+                    GetAround(gm, nextColum, nextRow, Direction.Up);
+                    GetAround(gm, nextColum, nextRow, Direction.Right);
+                } else if (nextRow == 0 && nextColum == Colum - 1) {
+                    GetAround(gm, nextColum, nextRow, Direction.Up);
+                    GetAround(gm, nextColum, nextRow, Direction.Left);
+                } else if (nextRow == Row - 1 && nextColum == 0) {
+                    GetAround(gm, nextColum, nextRow, Direction.Right);
+                } else if (nextRow == Row - 1 && nextColum == Colum - 1) {
+                    GetAround(gm, nextColum, nextRow, Direction.Left);
+                } else if (nextColum == 0) {
+                    if (nextRow < Row - 1)
+                        GetAround(gm, nextColum, nextRow, Direction.Up);
+                    GetAround(gm, nextColum, nextRow, Direction.Right);
+                } else if (nextColum == Colum - 1) {
+                    if (nextRow < Row - 1)
+                        GetAround(gm, nextColum, nextRow, Direction.Up);
+                    GetAround(gm, nextColum, nextRow, Direction.Left);
+                } else if (nextRow == 0) {
+                    GetAround(gm, nextColum, nextRow, Direction.Up);
+                    GetAround(gm, nextColum, nextRow, Direction.Left);
+                    GetAround(gm, nextColum, nextRow, Direction.Right);
+                } else if (nextRow == Row - 1) {
+                    GetAround(gm, nextColum, nextRow, Direction.Left);
+                    GetAround(gm, nextColum, nextRow, Direction.Right);
                 } else {
-                    if (SelRowUp < Row - 1)
-                        GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
+                    if (nextRow < Row - 1)
+                        GetAround(gm, nextColum, nextRow, Direction.Up);
+                    GetAround(gm, nextColum, nextRow, Direction.Left);
+                    GetAround(gm, nextColum, nextRow, Direction.Right);
                 }
             } else {
                 return;
@@ -1270,45 +1263,44 @@ public class GameMain : MonoBehaviour
                 }
             }
             if (boxobj.GetComponent<BlockMode>().BlockType == myGameObject[SelRow - 1, selColum].GetComponent<BlockMode>().BlockType) {
-                GameObject gm = null;
-                gm = myGameObject[SelRow - 1, selColum];
+                GameObject gm = myGameObject[SelRow - 1, selColum];
                 if (gm == null) {
                     return;
                 }
                 SelList.Add(gm);
-                int SelRowUp = SelRow - 1;
-                int SelColumUp = selColum;
-                if (SelRowUp == 0 && SelColumUp == 0) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
-                } else if (SelRowUp == 0 && SelColumUp == Colum - 1) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
-                } else if (SelRowUp == Row - 1 && SelColumUp == 0) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
-                } else if (SelRowUp == Row - 1 && SelColumUp == Colum - 1) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
-                } else if (SelColumUp == 0) {
-                    if (SelRowUp > 0)
-                        GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
-                } else if (SelColumUp == Colum - 1) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
-                    if (SelRowUp > 0)
-                        GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
-                } else if (SelRowUp == 0) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
-                } else if (SelRowUp == Row - 1) {
+                int nextRow = SelRow - 1;
+                int nextColum = selColum;
+                if (nextRow == 0 && nextColum == 0) {
+                    GetAround(gm, nextColum, nextRow, Direction.Right);
+                } else if (nextRow == 0 && nextColum == Colum - 1) {
+                    GetAround(gm, nextColum, nextRow, Direction.Left);
+                } else if (nextRow == Row - 1 && nextColum == 0) {
+                    GetAround(gm, nextColum, nextRow, Direction.Right);
+                    GetAround(gm, nextColum, nextRow, Direction.Down);
+                } else if (nextRow == Row - 1 && nextColum == Colum - 1) {
+                    GetAround(gm, nextColum, nextRow, Direction.Left);
+                    GetAround(gm, nextColum, nextRow, Direction.Down);
+                } else if (nextColum == 0) {
+                    if (nextRow > 0)
+                        GetAround(gm, nextColum, nextRow, Direction.Down);
+                    GetAround(gm, nextColum, nextRow, Direction.Right);
+                } else if (nextColum == Colum - 1) {
+                    GetAround(gm, nextColum, nextRow, Direction.Left);
+                    if (nextRow > 0)
+                        GetAround(gm, nextColum, nextRow, Direction.Down);
+                } else if (nextRow == 0) {
+                    GetAround(gm, nextColum, nextRow, Direction.Left);
+                    GetAround(gm, nextColum, nextRow, Direction.Right);
+                } else if (nextRow == Row - 1) {
 
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
+                    GetAround(gm, nextColum, nextRow, Direction.Left);
+                    GetAround(gm, nextColum, nextRow, Direction.Right);
+                    GetAround(gm, nextColum, nextRow, Direction.Down);
                 } else {
-                    if (SelRowUp > 0)
-                        GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
+                    if (nextRow > 0)
+                        GetAround(gm, nextColum, nextRow, Direction.Down);
+                    GetAround(gm, nextColum, nextRow, Direction.Left);
+                    GetAround(gm, nextColum, nextRow, Direction.Right);
                 }
             } else {
                 return;
@@ -1326,44 +1318,43 @@ public class GameMain : MonoBehaviour
                 }
             }
             if (boxobj.GetComponent<BlockMode>().BlockType == myGameObject[SelRow, selColum - 1].GetComponent<BlockMode>().BlockType) {
-                GameObject gm = null;
-                gm = myGameObject[SelRow, selColum - 1];
+                GameObject gm = myGameObject[SelRow, selColum - 1];
                 if (gm == null) {
                     return;
                 }
                 SelList.Add(gm);
-                int SelRowUp = SelRow;
-                int SelColumUp = selColum - 1;
-                if (SelRowUp == 0 && SelColumUp == 0) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
-                } else if (SelRowUp == 0 && SelColumUp == Colum - 1) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
-                } else if (SelRowUp == Row - 1 && SelColumUp == 0) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
-                } else if (SelRowUp == Row - 1 && SelColumUp == Colum - 1) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
-                } else if (SelColumUp == 0) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
-                } else if (SelColumUp == Colum - 1) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
-                } else if (SelRowUp == 0) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
-                    if (SelColumUp > 0)
-                        GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
-                } else if (SelRowUp == Row - 1) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
-                    if (SelColumUp > 0)
-                        GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
+                int nextRow = SelRow;
+                int nextColum = selColum - 1;
+                if (nextRow == 0 && nextColum == 0) {
+                    GetAround(gm, nextColum, nextRow, Direction.Up);
+                } else if (nextRow == 0 && nextColum == Colum - 1) {
+                    GetAround(gm, nextColum, nextRow, Direction.Left);
+                    GetAround(gm, nextColum, nextRow, Direction.Up);
+                } else if (nextRow == Row - 1 && nextColum == 0) {
+                    GetAround(gm, nextColum, nextRow, Direction.Down);
+                } else if (nextRow == Row - 1 && nextColum == Colum - 1) {
+                    GetAround(gm, nextColum, nextRow, Direction.Down);
+                    GetAround(gm, nextColum, nextRow, Direction.Left);
+                } else if (nextColum == 0) {
+                    GetAround(gm, nextColum, nextRow, Direction.Up);
+                    GetAround(gm, nextColum, nextRow, Direction.Down);
+                } else if (nextColum == Colum - 1) {
+                    GetAround(gm, nextColum, nextRow, Direction.Up);
+                    GetAround(gm, nextColum, nextRow, Direction.Down);
+                    GetAround(gm, nextColum, nextRow, Direction.Left);
+                } else if (nextRow == 0) {
+                    GetAround(gm, nextColum, nextRow, Direction.Up);
+                    if (nextColum > 0)
+                        GetAround(gm, nextColum, nextRow, Direction.Left);
+                } else if (nextRow == Row - 1) {
+                    GetAround(gm, nextColum, nextRow, Direction.Down);
+                    if (nextColum > 0)
+                        GetAround(gm, nextColum, nextRow, Direction.Left);
                 } else {
-                    if (SelColumUp > 0)
-                        GetAround(gm, SelColumUp, SelRowUp, Direction.Left);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
+                    if (nextColum > 0)
+                        GetAround(gm, nextColum, nextRow, Direction.Left);
+                    GetAround(gm, nextColum, nextRow, Direction.Up);
+                    GetAround(gm, nextColum, nextRow, Direction.Down);
                 }
             } else {
                 return;
@@ -1382,44 +1373,43 @@ public class GameMain : MonoBehaviour
                 }
             }
             if (boxobj.GetComponent<BlockMode>().BlockType == myGameObject[SelRow, selColum + 1].GetComponent<BlockMode>().BlockType) {
-                GameObject gm = null;
-                gm = myGameObject[SelRow, selColum + 1];
+                GameObject gm = myGameObject[SelRow, selColum + 1];
                 if (gm == null) {
                     return;
                 }
                 SelList.Add(gm);
-                int SelRowUp = SelRow;
-                int SelColumUp = selColum + 1;
-                if (SelRowUp == 0 && SelColumUp == 0) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
-                } else if (SelRowUp == 0 && SelColumUp == Colum - 1) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
-                } else if (SelRowUp == Row - 1 && SelColumUp == 0) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
-                } else if (SelRowUp == Row - 1 && SelColumUp == Colum - 1) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
-                } else if (SelColumUp == 0) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
-                } else if (SelColumUp == Colum - 1) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
-                } else if (SelRowUp == 0) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
-                    if (SelColumUp < Colum - 1)
-                        GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
-                } else if (SelRowUp == Row - 1) {
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
-                    if (SelColumUp < Colum - 1)
-                        GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
+                int nextRow = SelRow;
+                int nextColum = selColum + 1;
+                if (nextRow == 0 && nextColum == 0) {
+                    GetAround(gm, nextColum, nextRow, Direction.Right);
+                    GetAround(gm, nextColum, nextRow, Direction.Up);
+                } else if (nextRow == 0 && nextColum == Colum - 1) {
+                    GetAround(gm, nextColum, nextRow, Direction.Up);
+                } else if (nextRow == Row - 1 && nextColum == 0) {
+                    GetAround(gm, nextColum, nextRow, Direction.Down);
+                    GetAround(gm, nextColum, nextRow, Direction.Right);
+                } else if (nextRow == Row - 1 && nextColum == Colum - 1) {
+                    GetAround(gm, nextColum, nextRow, Direction.Down);
+                } else if (nextColum == 0) {
+                    GetAround(gm, nextColum, nextRow, Direction.Down);
+                    GetAround(gm, nextColum, nextRow, Direction.Up);
+                    GetAround(gm, nextColum, nextRow, Direction.Right);
+                } else if (nextColum == Colum - 1) {
+                    GetAround(gm, nextColum, nextRow, Direction.Down);
+                    GetAround(gm, nextColum, nextRow, Direction.Up);
+                } else if (nextRow == 0) {
+                    GetAround(gm, nextColum, nextRow, Direction.Up);
+                    if (nextColum < Colum - 1)
+                        GetAround(gm, nextColum, nextRow, Direction.Right);
+                } else if (nextRow == Row - 1) {
+                    GetAround(gm, nextColum, nextRow, Direction.Down);
+                    if (nextColum < Colum - 1)
+                        GetAround(gm, nextColum, nextRow, Direction.Right);
                 } else {
-                    if (SelColumUp < Colum - 1)
-                        GetAround(gm, SelColumUp, SelRowUp, Direction.Right);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Down);
-                    GetAround(gm, SelColumUp, SelRowUp, Direction.Up);
+                    if (nextColum < Colum - 1)
+                        GetAround(gm, nextColum, nextRow, Direction.Right);
+                    GetAround(gm, nextColum, nextRow, Direction.Down);
+                    GetAround(gm, nextColum, nextRow, Direction.Up);
                 }
             } else {
                 return;
