@@ -164,7 +164,7 @@ public class HelpScript : MonoBehaviour
         {
             for (int j = 0; j < Colum; j++)
             {
-                GameObject item = Instantiate(BlocksGameObject[bloackType], new Vector3(StartPoint.x + (j) * (DotSize + DotSpace), StartPoint.y + (i) * (DotSize + DotSpace), 0), Quaternion.identity) as GameObject;
+                GameObject item = Instantiate(BlocksGameObject[bloackType], new Vector3(StartPoint.x + (j) * (DotSize + DotSpace), StartPoint.y + (i) * (DotSize + DotSpace), 0), Quaternion.identity);
                 item.GetComponent<BlockMode>().SpriteCloum = j;
                 item.GetComponent<BlockMode>().SpriteRow = i;
                 // Tiles fade in staggered, 0.08 s per row and 0.01 s per column.
@@ -202,7 +202,7 @@ public class HelpScript : MonoBehaviour
         {
             for (int j = 0; j < Colum; j++)
             {
-                GameObject item = Instantiate(BlocksGameObject[j], new Vector3(StartPoint.x + (j) * (DotSize + DotSpace), StartPoint.y + (i) * (DotSize + DotSpace), 0), Quaternion.identity) as GameObject;
+                GameObject item = Instantiate(BlocksGameObject[j], new Vector3(StartPoint.x + (j) * (DotSize + DotSpace), StartPoint.y + (i) * (DotSize + DotSpace), 0), Quaternion.identity);
                 item.GetComponent<BlockMode>().SpriteCloum = j;
                 item.GetComponent<BlockMode>().SpriteRow = i;
                 item.transform.GetChild(0).GetComponent<SpriteRenderer>().DOFade(0f, .5f).From().SetDelay(i * 0.08f + (j * .01f));
@@ -253,7 +253,7 @@ public class HelpScript : MonoBehaviour
                     myGameObject[i, j] = null;
                     continue;
                 }
-                GameObject item = Instantiate(BlocksGameObject[bloackType], new Vector3(StartPoint.x + (j) * (DotSize + DotSpace), StartPoint.y + (i) * (DotSize + DotSpace), 0), Quaternion.identity) as GameObject;
+                GameObject item = Instantiate(BlocksGameObject[bloackType], new Vector3(StartPoint.x + (j) * (DotSize + DotSpace), StartPoint.y + (i) * (DotSize + DotSpace), 0), Quaternion.identity);
                 item.GetComponent<BlockMode>().SpriteCloum = j;
                 item.GetComponent<BlockMode>().SpriteRow = i;
                 item.transform.GetChild(0).GetComponent<SpriteRenderer>().DOFade(0f, .5f).From().SetDelay(i * 0.08f + (j * .01f));
@@ -289,13 +289,13 @@ public class HelpScript : MonoBehaviour
     {
         if (touchStartObject != null)
         {
-            int enbale = touchStartObject.GetComponent<BlockMode>().BlockType;
+            int blockType = touchStartObject.GetComponent<BlockMode>().BlockType;
             for (int i = 0; i < Row; i++)
             {
                 for (int j = 0; j < Colum; j++)
                 {
                     GameObject boxobj = myGameObject[i, j];
-                    if (boxobj != null && boxobj.GetComponent<BlockMode>().BlockType == enbale)
+                    if (boxobj != null && boxobj.GetComponent<BlockMode>().BlockType == blockType)
                     {
                         boxobj.transform.GetChild(0).GetComponent<SpriteRenderer>().DOFade(1, .0001f);
                         boxobj.transform.GetChild(0).GetComponent<SpriteRenderer>().color = Color.white;
@@ -743,11 +743,10 @@ public class HelpScript : MonoBehaviour
     void createAmEnd(Vector3 startP, int blocktype)
     {
         GameObject amA = Instantiate(Am);
-        int urpc = UnityEngine.Random.Range(3, 5);
+        int pointCount = UnityEngine.Random.Range(3, 5);
         bool isSx = true;
         bool isSy = true;
-        Vector2[] vector2s = new Vector2[urpc];
-        Vector3 sp = startP;
+        Vector2[] vector2s = new Vector2[pointCount];
 
         if (UnityEngine.Random.Range(0, 10) > 5)
         {
@@ -758,23 +757,23 @@ public class HelpScript : MonoBehaviour
             isSy = false;
         }
 
-        Vector3 mainModePostion = Camera.main.WorldToScreenPoint(sp);
-        Vector3 mainModePostion1 = Camera.main.WorldToScreenPoint(endAmPostion);
+        Vector3 startScreenPos = Camera.main.WorldToScreenPoint(startP);
+        Vector3 endScreenPos = Camera.main.WorldToScreenPoint(endAmPostion);
 
         float bsx = Screen.width / 18;
         float bsy = Screen.height / 32;
 
-        for (int i = 0; i < urpc; i++)
+        for (int i = 0; i < pointCount; i++)
         {
             float x = 0;
             float y = 0;
             if (i == 0)
             {
-                vector2s[0] = mainModePostion;
+                vector2s[0] = startScreenPos;
             }
-            else if (i == urpc - 1)
+            else if (i == pointCount - 1)
             {
-                vector2s[urpc - 1] = mainModePostion1;
+                vector2s[pointCount - 1] = endScreenPos;
             }
             else
             {
@@ -794,7 +793,7 @@ public class HelpScript : MonoBehaviour
                 {
                     y = -bsy * i * UnityEngine.Random.Range(1f, 2f);
                 }
-                vector2s[i] = new Vector2(mainModePostion.x + x, mainModePostion.y + y);
+                vector2s[i] = new Vector2(startScreenPos.x + x, startScreenPos.y + y);
             }
         }
 
@@ -830,11 +829,10 @@ public class HelpScript : MonoBehaviour
         amC.transform.position = startP;
 
         amC.GetComponent<ClearMM>().CreateAm(lineColor);
-        int urpc = UnityEngine.Random.Range(3, 5);
+        int pointCount = UnityEngine.Random.Range(3, 5);
         bool isSx = true;
         bool isSy = true;
-        Vector2[] vector2s = new Vector2[urpc];
-        Vector3 sp = startP;
+        Vector2[] vector2s = new Vector2[pointCount];
         if (SelList[SelList.Count - 1].GetComponent<BlockMode>().SpriteCloum > 3)
         {
             isSx = false;
@@ -845,12 +843,12 @@ public class HelpScript : MonoBehaviour
         // default for that axis is kept.
         for (int i = SelList.Count - 2; i >= 0; i--)
         {
-            if (SelList[i].transform.position.x > sp.x)
+            if (SelList[i].transform.position.x > startP.x)
             {
                 isSx = true;
                 break;
             }
-            else if (SelList[i].transform.position.x < sp.x)
+            else if (SelList[i].transform.position.x < startP.x)
             {
                 isSx = false;
                 break;
@@ -859,12 +857,12 @@ public class HelpScript : MonoBehaviour
         }
         for (int i = SelList.Count - 2; i >= 0; i--)
         {
-            if (SelList[i].transform.position.y > sp.y)
+            if (SelList[i].transform.position.y > startP.y)
             {
                 isSy = false;
                 break;
             }
-            else if (SelList[i].transform.position.y < sp.y)
+            else if (SelList[i].transform.position.y < startP.y)
             {
                 isSy = true;
                 break;
@@ -872,25 +870,25 @@ public class HelpScript : MonoBehaviour
             }
         }
 
-        Vector3 mainModePostion = Camera.main.WorldToScreenPoint(sp);
-        Vector3 mainModePostion1 = Camera.main.WorldToScreenPoint(endAmPostion);
+        Vector3 startScreenPos = Camera.main.WorldToScreenPoint(startP);
+        Vector3 endScreenPos = Camera.main.WorldToScreenPoint(endAmPostion);
 
         // Middle points spread further out with their index. For example, on a 1080 screen, point
         // 2 moves between 120 and 240 pixels in x, from 2 × 60 scaled by a factor of 1 to 2.
         float bsx = Screen.width / 18;
         float bsy = Screen.height / 32;
 
-        for (int i = 0; i < urpc; i++)
+        for (int i = 0; i < pointCount; i++)
         {
             float x = 0;
             float y = 0;
             if (i == 0)
             {
-                vector2s[0] = mainModePostion;
+                vector2s[0] = startScreenPos;
             }
-            else if (i == urpc - 1)
+            else if (i == pointCount - 1)
             {
-                vector2s[urpc - 1] = mainModePostion1;
+                vector2s[pointCount - 1] = endScreenPos;
             }
             else
             {
@@ -910,7 +908,7 @@ public class HelpScript : MonoBehaviour
                 {
                     y = -bsy * i * UnityEngine.Random.Range(1f, 2f);
                 }
-                vector2s[i] = new Vector2(mainModePostion.x + x, mainModePostion.y + y);
+                vector2s[i] = new Vector2(startScreenPos.x + x, startScreenPos.y + y);
             }
         }
 
@@ -988,11 +986,11 @@ public class HelpScript : MonoBehaviour
             }
         }
     }
-    private bool ColumIsNull(int s)
+    private bool ColumIsNull(int colum)
     {
         for (int i = 0; i < Row; i++)
         {
-            if (myGameObject[i, s] != null)
+            if (myGameObject[i, colum] != null)
             {
                 return false;
             }
@@ -1005,16 +1003,16 @@ public class HelpScript : MonoBehaviour
     /// before they shift sideways. An axis that is already at its target is not tweened. For
     /// example, with StartPoint x = -0.6, column 2 sits at -0.6 + 2 × 0.6 = 0.6.
     /// </summary>
-    void SetCubePostion(GameObject gm, int i, int x)
+    void SetCubePostion(GameObject gm, int row, int colum)
     {
-        Vector2 id = new Vector2(StartPoint.x + (x) * (DotSize + DotSpace), StartPoint.y + (i) * (DotSize + DotSpace));
-        if (gm.transform.position.y != id.y)
+        Vector2 targetPos = new Vector2(StartPoint.x + (colum) * (DotSize + DotSpace), StartPoint.y + (row) * (DotSize + DotSpace));
+        if (gm.transform.position.y != targetPos.y)
         {
-            gm.transform.DOMoveY(StartPoint.y + (i) * (DotSize + DotSpace), 0.2f, false).SetEase(Ease.OutBounce);
+            gm.transform.DOMoveY(StartPoint.y + (row) * (DotSize + DotSpace), 0.2f, false).SetEase(Ease.OutBounce);
         }
-        if (gm.transform.position.x != id.x)
+        if (gm.transform.position.x != targetPos.x)
         {
-            gm.transform.DOMoveX(StartPoint.x + (x) * (DotSize + DotSpace), 0.1f, false).SetEase(Ease.OutBounce).SetDelay(0.2f);
+            gm.transform.DOMoveX(StartPoint.x + (colum) * (DotSize + DotSpace), 0.1f, false).SetEase(Ease.OutBounce).SetDelay(0.2f);
         }
     }
 
@@ -1245,8 +1243,7 @@ public class HelpScript : MonoBehaviour
             }
             if (boxobj.GetComponent<BlockMode>().BlockType == myGameObject[SelRow - 1, selColum].GetComponent<BlockMode>().BlockType)
             {
-                GameObject tempobj = null;
-                tempobj = myGameObject[SelRow - 1, selColum];
+                GameObject tempobj = myGameObject[SelRow - 1, selColum];
                 if (tempobj == null)
                 {
                     return;
@@ -1333,8 +1330,7 @@ public class HelpScript : MonoBehaviour
             }
             if (boxobj.GetComponent<BlockMode>().BlockType == myGameObject[SelRow, selColum - 1].GetComponent<BlockMode>().BlockType)
             {
-                GameObject tempobj = null;
-                tempobj = myGameObject[SelRow, selColum - 1];
+                GameObject tempobj = myGameObject[SelRow, selColum - 1];
                 if (tempobj == null)
                 {
                     return;
@@ -1420,8 +1416,7 @@ public class HelpScript : MonoBehaviour
             }
             if (boxobj.GetComponent<BlockMode>().BlockType == myGameObject[SelRow, selColum + 1].GetComponent<BlockMode>().BlockType)
             {
-                GameObject tempobj = null;
-                tempobj = myGameObject[SelRow, selColum + 1];
+                GameObject tempobj = myGameObject[SelRow, selColum + 1];
                 if (tempobj == null)
                 {
                     return;
