@@ -164,7 +164,7 @@ public class StapFiveMain : MonoBehaviour
         if (changeSorce)
         {
             SpetText.GetComponent<Text>().text = stap.ToString();
-            int count = int.Parse(Sorcetext.GetComponent<Text>().text.ToString());
+            int count = int.Parse(Sorcetext.GetComponent<Text>().text);
             // The final step snaps to score, so overshooting the target value never shows.
             if (count + 10 >= score)
             {
@@ -218,7 +218,7 @@ public class StapFiveMain : MonoBehaviour
                 GameObject go = Instantiate
                     (BlocksGameObject[randNumber],
                     new Vector3(StartPoint.x + j * (DotSize + DotSpace), StartPoint.y + i * (DotSize + DotSpace), 0),
-                    Quaternion.identity) as GameObject;
+                    Quaternion.identity);
                 go.GetComponent<BlockMode>().SpriteCloum = j;
                 go.GetComponent<BlockMode>().SpriteRow = i;
                 // Fades in from transparent, staggered by row and then column. Example: cell [2,3]
@@ -240,7 +240,7 @@ public class StapFiveMain : MonoBehaviour
             GameObject go = Instantiate
                     (BlocksGameObject[item.BlockType],
                     new Vector3(StartPoint.x + item.SpriteCloum * (DotSize + DotSpace), StartPoint.y + item.SpriteRow * (DotSize + DotSpace), 0),
-                    Quaternion.identity) as GameObject;
+                    Quaternion.identity);
             myGameObject[item.SpriteRow, item.SpriteCloum] = go;
             go.GetComponent<BlockMode>().SpriteRow = item.SpriteRow;
             go.GetComponent<BlockMode>().SpriteCloum = item.SpriteCloum;
@@ -845,13 +845,13 @@ public class StapFiveMain : MonoBehaviour
     /// </summary>
     int getscore(int count)
     {
-        int scorepavit = 10;
+        int perBlockScore = 10;
         for (int i = 3; i <= count; i++)
         {
-            scorepavit += 5;
+            perBlockScore += 5;
         }
 
-        return scorepavit * count;
+        return perBlockScore * count;
     }
 
     void changeNumber(int count)
@@ -952,11 +952,10 @@ public class StapFiveMain : MonoBehaviour
 
         // The int Range excludes the upper bound, so the path has 3 or 4 points. Only the inner
         // points are randomly offset; the first is the block and the last is endAmPostion.
-        int c = UnityEngine.Random.Range(3, 5);
+        int pointCount = UnityEngine.Random.Range(3, 5);
         bool xup = true;
         bool yup = true;
-        Vector2[] s = new Vector2[c];
-        Vector3 start = startP;
+        Vector2[] screenPoints = new Vector2[pointCount];
         if (UnityEngine.Random.Range(0, 10) > 5)
         {
             xup = false;
@@ -965,43 +964,43 @@ public class StapFiveMain : MonoBehaviour
         {
             yup = false;
         }
-        Vector3 begin = UnityEngine.Camera.main.WorldToScreenPoint(start);
+        Vector3 begin = UnityEngine.Camera.main.WorldToScreenPoint(startP);
         Vector3 end = UnityEngine.Camera.main.WorldToScreenPoint(endAmPostion);
         // Integer division, so the offset units are whole pixels.
         float xunit = Screen.width / 18;
         float yunit = Screen.height / 32;
-        for (int i = 0; i < c; i++)
+        for (int i = 0; i < pointCount; i++)
         {
-            float addtemx = 0;
-            float addemy = 0;
+            float offsetX = 0;
+            float offsetY = 0;
             if (i == 0)
             {
-                s[0] = (Vector2)begin;
+                screenPoints[0] = (Vector2)begin;
             }
-            else if (i == c - 1)
+            else if (i == pointCount - 1)
             {
-                s[c - 1] = (Vector2)end;
+                screenPoints[pointCount - 1] = (Vector2)end;
             }
             else
             {
                 if (xup)
                 {
-                    addtemx = -xunit * i * UnityEngine.Random.Range(1, 2f);
+                    offsetX = -xunit * i * UnityEngine.Random.Range(1, 2f);
 
                 }
                 else
                 {
-                    addtemx = xunit * i * UnityEngine.Random.Range(1, 2f);
+                    offsetX = xunit * i * UnityEngine.Random.Range(1, 2f);
                 }
                 if (yup)
                 {
-                    addemy = yunit * i * UnityEngine.Random.Range(1, 2f);
+                    offsetY = yunit * i * UnityEngine.Random.Range(1, 2f);
                 }
                 else
                 {
-                    addemy = -yunit * i * UnityEngine.Random.Range(1, 2f);
+                    offsetY = -yunit * i * UnityEngine.Random.Range(1, 2f);
                 }
-                s[i] = new Vector2(begin.x + addtemx, begin.y + addemy);
+                screenPoints[i] = new Vector2(begin.x + offsetX, begin.y + offsetY);
             }
         }
         Color color = Color.black;
@@ -1021,7 +1020,7 @@ public class StapFiveMain : MonoBehaviour
         {
             color = ColorYellow;
         }
-        go.GetComponent<ClearAm>().CreateLine(color, lineWidth, s);
+        go.GetComponent<ClearAm>().CreateLine(color, lineWidth, screenPoints);
     }
     static Vector3 endAmPostion = new Vector3(0, 2.5f);     //结束时动画位置
     void CreateAm(Vector3 startP)
@@ -1037,8 +1036,6 @@ public class StapFiveMain : MonoBehaviour
 
         Vector2[] screenLsit = new Vector2[numbercount];
 
-        Vector3 startP0 = startP;
-
         // Blocks in columns above 3 default to an offset toward the left. The first earlier
         // selected block with a different x then overrides the direction.
         if (SelList[SelList.Count - 1].GetComponent<BlockMode>().SpriteCloum > 3)
@@ -1047,12 +1044,12 @@ public class StapFiveMain : MonoBehaviour
         }
         for (int j = SelList.Count - 2; j >= 0; j--)
         {
-            if (SelList[j].transform.position.x > startP0.x)
+            if (SelList[j].transform.position.x > startP.x)
             {
                 xup = true;
                 break;
             }
-            else if (SelList[j].transform.position.x < startP0.x)
+            else if (SelList[j].transform.position.x < startP.x)
             {
                 xup = false;
                 break;
@@ -1060,21 +1057,21 @@ public class StapFiveMain : MonoBehaviour
         }
         for (int j = SelList.Count - 2; j >= 0; j--)
         {
-            if (SelList[j].transform.position.y > startP0.y)
+            if (SelList[j].transform.position.y > startP.y)
             {
                 yup = false;
                 break;
             }
-            else if (SelList[j].transform.position.y < startP0.y)
+            else if (SelList[j].transform.position.y < startP.y)
             {
                 yup = true;
                 break;
             }
         }
-        Vector3 begin = UnityEngine.Camera.main.WorldToScreenPoint(startP0);
+        Vector3 begin = UnityEngine.Camera.main.WorldToScreenPoint(startP);
         Vector3 end = UnityEngine.Camera.main.WorldToScreenPoint(endAmPostion);
-        float addtemx = 0;
-        float addemy = 0;             //定义两个偏移
+        float offsetX = 0;
+        float offsetY = 0;             //定义两个偏移
         float xunit = Screen.width / 18;
         float yunit = Screen.height / 32;
         for (int i = 0; i < numbercount; i++)
@@ -1091,22 +1088,22 @@ public class StapFiveMain : MonoBehaviour
             {
                 if (xup)
                 {
-                    addtemx = -xunit * i * UnityEngine.Random.Range(1, 2f);
+                    offsetX = -xunit * i * UnityEngine.Random.Range(1, 2f);
 
                 }
                 else
                 {
-                    addtemx = xunit * i * UnityEngine.Random.Range(1, 2f);
+                    offsetX = xunit * i * UnityEngine.Random.Range(1, 2f);
                 }
                 if (yup)
                 {
-                    addemy = yunit * i * UnityEngine.Random.Range(1, 2f);
+                    offsetY = yunit * i * UnityEngine.Random.Range(1, 2f);
                 }
                 else
                 {
-                    addemy = -yunit * i * UnityEngine.Random.Range(1, 2f);
+                    offsetY = -yunit * i * UnityEngine.Random.Range(1, 2f);
                 }
-                screenLsit[i] = new Vector2(begin.x + addtemx, begin.y + addemy);
+                screenLsit[i] = new Vector2(begin.x + offsetX, begin.y + offsetY);
             }
         }
         goline.GetComponent<ClearAm>().CreateLine(lineColor, lineWidth, screenLsit);
@@ -1122,20 +1119,20 @@ public class StapFiveMain : MonoBehaviour
         for (int i = 0; i < SelList.Count; i++)
         {
             Debug.Log(SelList.Count);
-            int startY = SelList[i].GetComponent<BlockMode>().SpriteCloum;
-            int startX = SelList[i].GetComponent<BlockMode>().SpriteRow;
+            int colum = SelList[i].GetComponent<BlockMode>().SpriteCloum;
+            int row = SelList[i].GetComponent<BlockMode>().SpriteRow;
             Destroy(SelList[i]);
-            myGameObject[startX, startY] = null;
+            myGameObject[row, colum] = null;
             // Collapse one column: every cell above the removed one moves down a row and its
             // BlockMode.SpriteRow is decremented to match, leaving the top row empty.
-            for (int j = startX; j < Row - 1; j++)
+            for (int j = row; j < Row - 1; j++)
             {
-                myGameObject[j, startY] = myGameObject[j + 1, startY];
-                if (myGameObject[j, startY] != null)
+                myGameObject[j, colum] = myGameObject[j + 1, colum];
+                if (myGameObject[j, colum] != null)
                 {
-                    myGameObject[j, startY].GetComponent<BlockMode>().SpriteRow--;
+                    myGameObject[j, colum].GetComponent<BlockMode>().SpriteRow--;
                 }
-                myGameObject[j + 1, startY] = null;
+                myGameObject[j + 1, colum] = null;
             }
         }
 
@@ -1187,11 +1184,11 @@ public class StapFiveMain : MonoBehaviour
         }
     }
 
-    bool ColumIsNull(int s)
+    bool ColumIsNull(int colum)
     {
         for (int i = 0; i < Row; i++)
         {
-            if (myGameObject[i, s] != null)
+            if (myGameObject[i, colum] != null)
             {
                 return false;
             }
@@ -1202,17 +1199,17 @@ public class StapFiveMain : MonoBehaviour
     /// <summary>
     /// Vertical moves run first. Horizontal moves wait 0.2 s, so blocks fall before sliding left.
     /// </summary>
-    void SetCubePostion(GameObject gm, int i, int x)
+    void SetCubePostion(GameObject gm, int row, int colum)
     {
-        Vector2 vt = new Vector2(StartPoint.x + x * (DotSize + DotSpace), StartPoint.y + i * (DotSize + DotSpace));
+        Vector2 targetPos = new Vector2(StartPoint.x + colum * (DotSize + DotSpace), StartPoint.y + row * (DotSize + DotSpace));
 
-        if (gm.transform.position.y != vt.y)
+        if (gm.transform.position.y != targetPos.y)
         {
-            gm.transform.DOMoveY(StartPoint.y + i * (DotSize + DotSpace), 0.2f).SetEase(Ease.OutBounce);
+            gm.transform.DOMoveY(StartPoint.y + row * (DotSize + DotSpace), 0.2f).SetEase(Ease.OutBounce);
         }
-        if (gm.transform.position.x != vt.x)
+        if (gm.transform.position.x != targetPos.x)
         {
-            gm.transform.DOMoveX(StartPoint.x + x * (DotSize + DotSpace), 0.1f).SetEase(Ease.OutBounce).SetDelay(0.2f);
+            gm.transform.DOMoveX(StartPoint.x + colum * (DotSize + DotSpace), 0.1f).SetEase(Ease.OutBounce).SetDelay(0.2f);
         }
 
     }
@@ -1464,11 +1461,10 @@ public class StapFiveMain : MonoBehaviour
                     }
                 }
             }
-            if (boxobj.gameObject.GetComponent<BlockMode>().BlockType ==
-                myGameObject[SelRow - 1, selColum].gameObject.GetComponent<BlockMode>().BlockType)
+            if (boxobj.GetComponent<BlockMode>().BlockType ==
+                myGameObject[SelRow - 1, selColum].GetComponent<BlockMode>().BlockType)
             {
-                GameObject addobj = null;
-                addobj = myGameObject[SelRow - 1, selColum];
+                GameObject addobj = myGameObject[SelRow - 1, selColum];
                 if (addobj == null)
                 {
                     return;
@@ -1554,8 +1550,7 @@ public class StapFiveMain : MonoBehaviour
             if (boxobj.GetComponent<BlockMode>().BlockType ==
                     myGameObject[SelRow, selColum - 1].GetComponent<BlockMode>().BlockType)
             {
-                GameObject addobj = null;
-                addobj = myGameObject[SelRow, selColum - 1];
+                GameObject addobj = myGameObject[SelRow, selColum - 1];
                 if (addobj == null)
                     return;
                 else
@@ -1640,8 +1635,7 @@ public class StapFiveMain : MonoBehaviour
             if (boxobj.GetComponent<BlockMode>().BlockType ==
                         myGameObject[SelRow, selColum + 1].GetComponent<BlockMode>().BlockType)
             {
-                GameObject addobj = null;
-                addobj = myGameObject[SelRow, selColum + 1];
+                GameObject addobj = myGameObject[SelRow, selColum + 1];
                 if (addobj == null)
                 {
                     return;
