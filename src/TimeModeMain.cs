@@ -115,7 +115,7 @@ public class TimeModeMain : MonoBehaviour
         // label text must always hold a valid integer or int.Parse throws.
         if (changeSorce)
         {
-            int number = int.Parse(Sorcetext.GetComponent<Text>().text.ToString());
+            int number = int.Parse(Sorcetext.GetComponent<Text>().text);
             // The final step snaps to the exact score. From 95 with a target of 100, the label
             // shows 100 straight away instead of 105.
             if (number + 10 >= score)
@@ -177,7 +177,7 @@ public class TimeModeMain : MonoBehaviour
                 int type = Random.Range(0, 4);
 
                 GameObject newObj = Instantiate(BlocksGameObject[type],
-                                  new Vector3(StartPoint.x + j * (DotSize + DotSpace), StartPoint.y + i * (DotSize + DotSpace), 0), Quaternion.identity) as GameObject;
+                                  new Vector3(StartPoint.x + j * (DotSize + DotSpace), StartPoint.y + i * (DotSize + DotSpace), 0), Quaternion.identity);
                 newObj.GetComponent<BlockMode>().SpriteCloum = j;
                 newObj.GetComponent<BlockMode>().SpriteRow = i;
                 // Blocks fade in row by row from the bottom, and slightly left to right within a
@@ -492,7 +492,7 @@ public class TimeModeMain : MonoBehaviour
             VectorLine.Destroy(ref MyDots);
         }
         // dotwidth is never assigned here, so the width is set from changeLineWidth below instead.
-        MyDots = new VectorLine("MyDots", new List<Vector3>(), DotTex, (int)dotwidth, LineType.Points);
+        MyDots = new VectorLine("MyDots", new List<Vector3>(), DotTex, dotwidth, LineType.Points);
         MyDots.color = lineColor;
 
         MyDots.points3.Add(touchStartObject.transform.position);
@@ -822,7 +822,6 @@ public class TimeModeMain : MonoBehaviour
         bool isleft = true;
         bool isup = true;
         Vector2[] points = new Vector2[cornercount];
-        Vector3 tmpVector3 = startP;
         // Values 6 to 9 of 0 to 9 flip the direction, giving roughly a 40% chance each way.
         if (Random.Range(0, 10) > 5)
         {
@@ -832,7 +831,7 @@ public class TimeModeMain : MonoBehaviour
         {
             isup = false;
         }
-        Vector3 ScreenPos = Camera.main.WorldToScreenPoint(tmpVector3);
+        Vector3 ScreenPos = Camera.main.WorldToScreenPoint(startP);
         Vector3 AmEndScreenPos = Camera.main.WorldToScreenPoint(endAmPostion);
         // Middle points drift one to two grid-units further per step. The screen is treated as 18
         // by 32 units.
@@ -901,7 +900,6 @@ public class TimeModeMain : MonoBehaviour
         bool isleft = true;
         bool isup = true;
         Vector2[] points = new Vector2[cornercount];
-        Vector3 tmpVector3 = startP;
         // The effect heads away from the chain. The default uses the board half, and the nearest
         // earlier block that differs in x or y overrides it.
         if (SelList[SelList.Count - 1].GetComponent<BlockMode>().SpriteCloum > 3)
@@ -910,12 +908,12 @@ public class TimeModeMain : MonoBehaviour
         }
         for (int i = SelList.Count - 2; i >= 0; i--)
         {
-            if (SelList[i].transform.position.x > tmpVector3.x)
+            if (SelList[i].transform.position.x > startP.x)
             {
                 isleft = true;
                 break;
             }
-            else if (SelList[i].transform.position.x < tmpVector3.x)
+            else if (SelList[i].transform.position.x < startP.x)
             {
                 isleft = false;
                 break;
@@ -923,18 +921,18 @@ public class TimeModeMain : MonoBehaviour
         }
         for (int i = SelList.Count - 2; i >= 0; i--)
         {
-            if (SelList[i].transform.position.y > tmpVector3.y)
+            if (SelList[i].transform.position.y > startP.y)
             {
                 isup = false;
                 break;
             }
-            else if (SelList[i].transform.position.y < tmpVector3.y)
+            else if (SelList[i].transform.position.y < startP.y)
             {
                 isup = true;
                 break;
             }
         }
-        Vector3 ScreenPos = Camera.main.WorldToScreenPoint(tmpVector3);
+        Vector3 ScreenPos = Camera.main.WorldToScreenPoint(startP);
         Vector3 AmEndScreenPos = Camera.main.WorldToScreenPoint(endAmPostion);
         float unitw = Screen.width / 18;
         float unith = Screen.height / 32;
@@ -986,16 +984,16 @@ public class TimeModeMain : MonoBehaviour
         for (var x = 0; x < SelList.Count; x++)
         {
             Debug.Log(SelList.Count);
-            int cow = SelList[x].GetComponent<BlockMode>().SpriteCloum;
+            int colum = SelList[x].GetComponent<BlockMode>().SpriteCloum;
             int row = SelList[x].GetComponent<BlockMode>().SpriteRow;
             Destroy(SelList[x]);
-            myGameObject[row, cow] = null;
+            myGameObject[row, colum] = null;
             for (int i = row; i < 7; i++)
             {
-                myGameObject[i, cow] = myGameObject[i + 1, cow];
-                if (myGameObject[i, cow] != null)
-                    myGameObject[i, cow].GetComponent<BlockMode>().SpriteRow -= 1;
-                myGameObject[i + 1, cow] = null;
+                myGameObject[i, colum] = myGameObject[i + 1, colum];
+                if (myGameObject[i, colum] != null)
+                    myGameObject[i, colum].GetComponent<BlockMode>().SpriteRow -= 1;
+                myGameObject[i + 1, colum] = null;
             }
         }
         SelList = null;
@@ -1028,7 +1026,7 @@ public class TimeModeMain : MonoBehaviour
                     // New blocks start 8 units above their cell and fall into place over 0.4 s.
                     float moveY = StartPoint.y + i * (DotSize + DotSpace);
                     GameObject newObj = Instantiate(BlocksGameObject[type],
-                        new Vector3(StartPoint.x + j * (DotSize + DotSpace), moveY + 8, 0), Quaternion.identity) as GameObject;
+                        new Vector3(StartPoint.x + j * (DotSize + DotSpace), moveY + 8, 0), Quaternion.identity);
                     newObj.GetComponent<BlockMode>().SpriteCloum = j;
                     newObj.GetComponent<BlockMode>().SpriteRow = i;
                     newObj.transform.DOMoveY(moveY, 0.4f, false);
@@ -1040,11 +1038,11 @@ public class TimeModeMain : MonoBehaviour
 
 
 
-    bool ColumIsNull(int s)
+    bool ColumIsNull(int colum)
     {
         for (int i = 0; i < Row; i++)
         {
-            if (myGameObject[i, s] != null)
+            if (myGameObject[i, colum] != null)
             {
                 return false;
             }
@@ -1052,18 +1050,18 @@ public class TimeModeMain : MonoBehaviour
         return true;
     }
 
-    void SetCubePostion(GameObject gm, int i, int x)
+    void SetCubePostion(GameObject gm, int row, int colum)
     {
-        Vector2 newVector = new Vector2(StartPoint.x + x * (DotSize + DotSpace), StartPoint.y + i * (DotSize + DotSpace));
+        Vector2 newVector = new Vector2(StartPoint.x + colum * (DotSize + DotSpace), StartPoint.y + row * (DotSize + DotSpace));
         // Only the axes that changed are tweened. A sideways move waits 0.2 s for the vertical
         // drop to finish.
         if (gm.transform.position.y != newVector.y)
         {
-            gm.transform.DOMoveY(StartPoint.y + i * (DotSize + DotSpace), 0.2f, false).SetEase(Ease.OutBounce);
+            gm.transform.DOMoveY(StartPoint.y + row * (DotSize + DotSpace), 0.2f, false).SetEase(Ease.OutBounce);
         }
         if (gm.transform.position.x != newVector.x)
         {
-            gm.transform.DOMoveX(StartPoint.x + x * (DotSize + DotSpace), 0.1f, false).SetEase(Ease.OutBounce).SetDelay(0.2f);
+            gm.transform.DOMoveX(StartPoint.x + colum * (DotSize + DotSpace), 0.1f, false).SetEase(Ease.OutBounce).SetDelay(0.2f);
         }
     }
 
@@ -1290,8 +1288,7 @@ public class TimeModeMain : MonoBehaviour
             }
             if (boxobj.GetComponent<BlockMode>().BlockType == myGameObject[SelRow - 1, selColum].GetComponent<BlockMode>().BlockType)
             {
-                GameObject downBox = null;
-                downBox = myGameObject[SelRow - 1, selColum];
+                GameObject downBox = myGameObject[SelRow - 1, selColum];
                 if (downBox == null)
                 {
                     return;
@@ -1383,8 +1380,7 @@ public class TimeModeMain : MonoBehaviour
             }
             if (boxobj.GetComponent<BlockMode>().BlockType == myGameObject[SelRow, selColum - 1].GetComponent<BlockMode>().BlockType)
             {
-                GameObject leftBox = null;
-                leftBox = myGameObject[SelRow, selColum - 1];
+                GameObject leftBox = myGameObject[SelRow, selColum - 1];
                 if (leftBox == null)
                 {
                     return;
@@ -1476,8 +1472,7 @@ public class TimeModeMain : MonoBehaviour
             }
             if (boxobj.GetComponent<BlockMode>().BlockType == myGameObject[SelRow, selColum + 1].GetComponent<BlockMode>().BlockType)
             {
-                GameObject rightBox = null;
-                rightBox = myGameObject[SelRow, selColum + 1];
+                GameObject rightBox = myGameObject[SelRow, selColum + 1];
                 if (rightBox == null)
                 {
                     return;
