@@ -43,7 +43,7 @@ public class FriendScoreUi : MonoBehaviour
 
     void GetFriendImage(string userid){
         FacebookForIdea.LoadFriendImgFromID(userid,  delegate(Texture2D pictureTexture) {
-            if (!(pictureTexture == null)) {
+            if (pictureTexture != null) {
                 // The 160x160 rect must fit inside the texture; a null texture leaves the image as
                 // it was.
                 Sprite profile1 = Sprite.Create(pictureTexture,new Rect(0,0,160,160),new Vector2(0.5f,0.5f));

@@ -109,15 +109,15 @@ public class IapGameManager : MonoBehaviour, IStoreListener
 
     public void RunLoading()
     {
-        if (!loadPanel.gameObject.activeInHierarchy)
+        if (!loadPanel.activeInHierarchy)
         {
-            loadPanel.gameObject.SetActive(true);
+            loadPanel.SetActive(true);
         }
     }
 
     public void StopLoading()
     {
-        loadPanel.gameObject.SetActive(false);
+        loadPanel.SetActive(false);
     }
 
     public void ShowAlAlert()
